@@ -1,0 +1,12 @@
+namespace SoldeTia.Bff.Model.Response
+{
+	/// <summary>
+	/// A friend request between two users.
+	/// </summary>
+	public class UserInteractionRequestContractData
+	{
+		public string Id { get; set; }
+
+		public string ToFirebaseUid { get; set; }
+	}
+}
