@@ -12,6 +12,10 @@ namespace SoldeTia.Bff.Client
         public BffClient(IBffOperationExecutor executor, BffClientOptions options)
         {
             var client = new RestClient(executor, options);
+            Achievements = new BffAchievementClient(client, options);
+            Activity = new BffActivityClient(client, options);
+            AvatarParts = new BffAvatarPartsClient(client, options);
+            Challenges = new BffChallengeClient(client, options);
             Content = new BffContentClient(client, options);
             Events = new BffEventsClient(client, options);
             Featured = new BffFeaturedClient(client, options);
@@ -30,6 +34,14 @@ namespace SoldeTia.Bff.Client
             User = new BffUserClient(client, options);
             Workouts = new BffWorkoutsClient(client, options);
         }
+
+        public IBffAchievementClient Achievements { get; }
+
+        public IBffActivityClient Activity { get; }
+
+        public IBffAvatarPartsClient AvatarParts { get; }
+
+        public IBffChallengeClient Challenges { get; }
 
         public IBffContentClient Content { get; }
 

@@ -94,7 +94,7 @@ namespace SoldeTia.Bff.Client.Common
 
             await client.ExecuteAsync(op).ConfigureAwait(false);
             // Logged only after ExecuteAsync completes, so a failed call produces no log line.
-            options.Logger.LogInformation("Friend request was rejected [RequestId: {RequestId}]", requestId);
+            options.Logger?.LogInformation("Friend request was rejected [RequestId: {RequestId}]", requestId);
         }
     }
 }

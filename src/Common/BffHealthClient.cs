@@ -1,5 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
+using SoldeTia.Bff.Client.Model.Exceptions;
 using SoldeTia.Bff.Model.Response;
 
 namespace SoldeTia.Bff.Client.Common
@@ -25,9 +26,17 @@ namespace SoldeTia.Bff.Client.Common
             var loadingScreensOp = client.CreateGetOperation(options.BffUrlHost, ServerHealthPath, ct);
 
             // The raw response is used so that a non-success status maps to false instead of
-            // failing in deserialization. The using statement disposes it.
-            using var bffHealthResponse = await client.ExecuteRawAsync(loadingScreensOp).ConfigureAwait(false);
-            return bffHealthResponse.IsSuccessStatusCode;
+            // failing in deserialization: ExecuteRawAsync throws BffApiException for it, caught
+            // below. The using statement disposes the response.
+            try
+            {
+                using var bffHealthResponse = await client.ExecuteRawAsync(loadingScreensOp).ConfigureAwait(false);
+                return bffHealthResponse.IsSuccessStatusCode;
+            }
+            catch (BffApiException)
+            {
+                return false;
+            }
         }
     }
 }

@@ -44,8 +44,8 @@ namespace SoldeTia.Bff.Client.Common
 
             if (sessionStart.HasValue)
             {
-                // The format string ends in a literal Z, but the DateTime is not converted. A
-                // Local or Unspecified value is therefore sent as if it were UTC.
+                // The format string ends in a literal Z; WithQuery converts the DateTime to UTC
+                // first, so a Local or Unspecified value is sent as its UTC time.
                 op.WithQuery(SessionStartQueryParamName, sessionStart.Value, "yyyy-MM-ddTHH:mm:ssZ");
             }
 

@@ -218,5 +218,63 @@ namespace SoldeTia.Bff.Client.Tests
             Assert.Equal("{\"userDetail\":{\"name\":\"Ann\"}}", sent.Body);
             Assert.Equal("Ann", user.Name);
         }
+
+        [Fact]
+        public async Task Achievements_of_the_user()
+        {
+            var (bff, sent) = Fake.Client("[{\"id\":\"a1\",\"name\":\"First ride\"}]");
+
+            var achievements = await bff.Achievements.GetUserAchievementsAsync();
+
+            Assert.Equal(Fake.Host + "achievements", sent.Url);
+            Assert.Equal("First ride", Assert.Single(achievements).Name);
+        }
+
+        [Fact]
+        public async Task Activity_media_persist_posts_the_session_and_names()
+        {
+            var (bff, sent) = Fake.Client("{}");
+
+            await bff.Activity.PersistActivityMediaAsync("act1", "s1", new[] { "a.jpg" });
+
+            Assert.Equal("POST", sent.Request.Method.Method);
+            Assert.Equal(Fake.Host + "activity/act1/media/persist", sent.Url);
+            Assert.Equal("{\"activitySession\":\"s1\",\"mediaNames\":[\"a.jpg\"]}", sent.Body);
+        }
+
+        [Fact]
+        public async Task Avatar_parts_are_read()
+        {
+            var (bff, sent) = Fake.Client("{\"avatarParts\":[{\"id\":\"helmet\"}]}");
+
+            var parts = await bff.AvatarParts.GetAllAvatarPartsAsync();
+
+            Assert.Equal(Fake.Host + "avatar-parts", sent.Url);
+            Assert.Equal("helmet", Assert.Single(parts.AvatarParts).Id);
+        }
+
+        [Fact]
+        public async Task Challenges_list_sends_only_the_set_paging()
+        {
+            var (bff, sent) = Fake.Client("{\"items\":[{\"id\":\"c1\"}],\"totalCount\":4}");
+
+            var page = await bff.Challenges.GetListAsync(new GetChallengesRequestContract { Limit = 1 });
+
+            Assert.Equal(Fake.Host + "challenges?limit=1", sent.Url);
+            Assert.Equal(4, page.TotalCount);
+            Assert.Equal("c1", Assert.Single(page.Items).Id);
+        }
+
+        [Fact]
+        public async Task Challenge_unregister_deletes()
+        {
+            var (bff, sent) = Fake.Client("{\"id\":\"c1\",\"isRegistered\":false}");
+
+            var challenge = await bff.Challenges.UnregisterAsync("c1");
+
+            Assert.Equal("DELETE", sent.Request.Method.Method);
+            Assert.Equal(Fake.Host + "challenge/c1/unregister", sent.Url);
+            Assert.False(challenge.IsRegistered);
+        }
     }
 }

@@ -78,5 +78,24 @@ namespace SoldeTia.Bff.Client.Tests
 
             Assert.Equal(0, sent.Calls);
         }
+
+        [Fact]
+        public async Task Health_is_false_when_the_bff_answers_a_failed_status()
+        {
+            var (bff, _) = Fake.Client(_ => Task.FromResult(Fake.Json("{}", HttpStatusCode.ServiceUnavailable)));
+
+            Assert.False(await bff.Health.GetBffHealthyAsync());
+        }
+
+        [Fact]
+        public async Task Friend_request_reject_without_a_logger_does_not_throw()
+        {
+            var (bff, sent) = Fake.Client("{}");
+
+            await bff.Friends.RejectFriendRequestAsync("r1");
+
+            Assert.Equal("DELETE", sent.Request.Method.Method);
+            Assert.Equal(Fake.Host + "friend/request/r1/reject", sent.Url);
+        }
     }
 }
