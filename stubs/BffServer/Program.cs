@@ -285,7 +285,7 @@ app.MapPost("/global-challenge/claim", (HttpContext c) =>
 {
     if (!data.GlobalChallenge.Registered.Contains(Me(c)))
     {
-        return Results.Json<object>(null);
+        return Results.Content("null", "application/json");
     }
 
     if (data.Users[Me(c)].GlobalProgress < 40000)
