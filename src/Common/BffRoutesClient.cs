@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading;
 using System.Threading.Tasks;
 using SoldeTia.Bff.Model.Response;
@@ -158,15 +159,15 @@ namespace SoldeTia.Bff.Client.Common
     }
 
     /// <summary>
-    /// duration and avgWkg are turned into strings before WithQuery, while limit and offset stay
-    /// nullable ints; a null double becomes an empty string rather than null.
+    /// duration and avgWkg are turned into invariant-culture strings before WithQuery, while limit
+    /// and offset stay nullable ints; a null double becomes null and is left out of the query.
     /// </summary>
     public async Task<VirtualPartnerContractData[]> GetVirtualPartnersAsync(int routeId, string username, double? duration, double? avgWkg, string orderBy, string orderDirection, int? limit, int? offset, CancellationToken ct = default)
     {
       var operation = this.client.CreateGetOperation(options.BffUrlHost, string.Format(VirtualPartnersEndpoint, routeId), ct)
       .WithQuery("username", username)
-      .WithQuery("duration", duration.ToString())
-      .WithQuery("avgWkg", avgWkg.ToString())
+      .WithQuery("duration", duration?.ToString(CultureInfo.InvariantCulture))
+      .WithQuery("avgWkg", avgWkg?.ToString(CultureInfo.InvariantCulture))
       .WithQuery("orderBy", orderBy)
       .WithQuery("orderDirection", orderDirection)
       .WithQuery(LimitQueryParamName, limit)

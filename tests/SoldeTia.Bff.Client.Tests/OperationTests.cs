@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -39,6 +40,24 @@ namespace SoldeTia.Bff.Client.Tests
             var utc = local.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ").Replace(":", "%3A");
             Assert.Equal(Fake.Host + "notifications/history?sessionId=a%20b%26c&createdBefore=" + utc + "&offset=0&limit=10", history);
             Assert.Equal(Fake.Host + "workouts/search?maxDuration=30&workoutTags=z2", sent.Url);
+        }
+
+        [Fact]
+        public async Task Virtual_partner_filters_are_sent_in_the_invariant_culture()
+        {
+            var (bff, sent) = Fake.Client("[]");
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("cs-CZ");
+            try
+            {
+                await bff.Routes.GetVirtualPartnersAsync(1, null, 5000.5, 3.5, null, null, 10, 0);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
+            Assert.Equal(Fake.Host + "routes/1/virtual-partners?duration=5000.5&avgWkg=3.5&limit=10&offset=0", sent.Url);
         }
 
         [Fact]
