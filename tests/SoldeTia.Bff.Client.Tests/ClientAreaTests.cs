@@ -60,6 +60,16 @@ namespace SoldeTia.Bff.Client.Tests
         }
 
         [Fact]
+        public async Task Events_invitation_reject_deletes_the_invitation()
+        {
+            var (bff, sent) = Fake.Client("{}");
+
+            Assert.True(await bff.Events.RejectEventInvitationAsync("i1"));
+            Assert.Equal("DELETE", sent.Request.Method.Method);
+            Assert.Equal(Fake.Host + "invitation/event/i1", sent.Url);
+        }
+
+        [Fact]
         public async Task Friends_request_posts_the_recipient()
         {
             var (bff, sent) = Fake.Client("{\"id\":\"r1\",\"toFirebaseUid\":\"u2\"}");
@@ -183,6 +193,31 @@ namespace SoldeTia.Bff.Client.Tests
         }
 
         [Fact]
+        public async Task Recommendation_viewport_posts_the_tracking_body()
+        {
+            var (bff, sent) = Fake.Client("{}");
+
+            await bff.Recommendation.SetViewPortAsync("r9", 0.5, "s1", "rec1", 1700000000);
+
+            Assert.Equal("POST", sent.Request.Method.Method);
+            Assert.Equal(Fake.Host + "recommendation/viewport", sent.Url);
+            Assert.Equal("{\"itemId\":\"r9\",\"portion\":0.5,\"sessionId\":\"s1\",\"recommendationId\":\"rec1\",\"unixTimestamp\":1700000000}", sent.Body);
+        }
+
+        [Fact]
+        public async Task Routes_collection_remove_deletes_the_route_and_reads_the_collection()
+        {
+            var (bff, sent) = Fake.Client("{\"slug\":\"fav\",\"routes\":[{\"id\":4}]}");
+
+            var collection = await bff.Routes.RemoveRouteFromCollectionAsync("fav", "3");
+
+            Assert.Equal("DELETE", sent.Request.Method.Method);
+            Assert.Equal(Fake.Host + "routes/collections/fav", sent.Url);
+            Assert.Equal("{\"routeId\":\"3\"}", sent.Body);
+            Assert.Equal(4, Assert.Single(collection.Routes).Id);
+        }
+
+        [Fact]
         public async Task Spotlight_data_reads_the_aggregate()
         {
             var (bff, sent) = Fake.Client("{\"routes\":[{\"id\":1}],\"rewards\":[{\"id\":\"w\"}]}");
@@ -217,6 +252,19 @@ namespace SoldeTia.Bff.Client.Tests
             Assert.Equal(Fake.Host + "user", sent.Url);
             Assert.Equal("{\"userDetail\":{\"name\":\"Ann\"}}", sent.Body);
             Assert.Equal("Ann", user.Name);
+        }
+
+        [Fact]
+        public async Task User_data_store_update_posts_the_string_as_json()
+        {
+            var (bff, sent) = Fake.Client("\"theme=dark\"");
+
+            var stored = await bff.User.UpdateUserDataStoreAsync("theme=dark");
+
+            Assert.Equal("POST", sent.Request.Method.Method);
+            Assert.Equal(Fake.Host + "user/datastore/update", sent.Url);
+            Assert.Equal("\"theme=dark\"", sent.Body);
+            Assert.Equal("theme=dark", stored);
         }
 
         [Fact]
