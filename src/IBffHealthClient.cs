@@ -14,7 +14,6 @@ namespace SoldeTia.Bff.Client
         /// </summary>
         /// <param name="ct"><see cref="CancellationToken"/></param>
         /// <exception cref="System.Net.Http.HttpRequestException">Request exception</exception>
-        /// <exception cref="BffApiException">Request exception</exception>
         /// <exception cref="System.OperationCanceledException">Operation cancelled</exception>
         /// <exception cref="System.Exception">Other exception (see InnerException)</exception>
         /// <returns>Whether the BFF is healthy</returns>
