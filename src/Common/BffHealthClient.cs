@@ -23,14 +23,14 @@ namespace SoldeTia.Bff.Client.Common
 
         public async Task<bool> GetBffHealthyAsync(CancellationToken ct = default)
         {
-            var loadingScreensOp = client.CreateGetOperation(options.BffUrlHost, ServerHealthPath, ct);
+            var op = client.CreateGetOperation(options.BffUrlHost, ServerHealthPath, ct);
 
             // The raw response is used so that a non-success status maps to false instead of
             // failing in deserialization: ExecuteRawAsync throws BffApiException for it, caught
             // below. The using statement disposes the response.
             try
             {
-                using var bffHealthResponse = await client.ExecuteRawAsync(loadingScreensOp).ConfigureAwait(false);
+                using var bffHealthResponse = await client.ExecuteRawAsync(op).ConfigureAwait(false);
                 return bffHealthResponse.IsSuccessStatusCode;
             }
             catch (BffApiException)

@@ -22,10 +22,10 @@ namespace SoldeTia.Bff.Client.Common
 
         public async Task<ClassicTrainerParametersContractData[]> GetClassicTrainersParametersAsync(CancellationToken ct = default)
         {
-            var loadingScreensOp = client.CreateGetOperation(options.BffUrlHost, ClassicTrainersParametersRequest, ct);
+            var op = client.CreateGetOperation(options.BffUrlHost, ClassicTrainersParametersRequest, ct);
 
             // The result is deserialized as an array, so the backend must return a JSON array.
-            return await client.ExecuteAsync<ClassicTrainerParametersContractData[]>(loadingScreensOp).ConfigureAwait(false);
+            return await client.ExecuteAsync<ClassicTrainerParametersContractData[]>(op).ConfigureAwait(false);
         }
     }
 }
