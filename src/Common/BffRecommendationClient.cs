@@ -58,7 +58,7 @@ namespace SoldeTia.Bff.Client.Common
     /// Both view-tracking posts send nulls as dictionary entries rather than leaving keys out, so
     /// how the body is written decides whether the service sees an explicit null or no field.
     /// </summary>
-    public async Task SetViewPortAsync(string itemId, double portion, string sessionId, string recommendationId = null, long? unixTimestamp = null, System.Threading.CancellationToken ct = default)
+    public async Task SetViewPortAsync(string itemId, double portion, string sessionId, string recommendationId = null, long? unixTimestamp = null, CancellationToken ct = default)
     {
       // The body reuses the query-parameter name constants for itemId and recommendationId, so
       // renaming a constant also renames a JSON field.
@@ -77,7 +77,7 @@ namespace SoldeTia.Bff.Client.Common
     /// The body carries no session id, unlike the viewport post, and duration and timestamp are
     /// optional.
     /// </summary>
-    public async Task SetDetailViewAsync(string itemId, string recommendationId = null, int? durationInSeconds = null, long? unixTimestamp = null, System.Threading.CancellationToken ct = default)
+    public async Task SetDetailViewAsync(string itemId, string recommendationId = null, int? durationInSeconds = null, long? unixTimestamp = null, CancellationToken ct = default)
     {
       var operation = this.client.CreatePostOperation(options.BffUrlHost, DetailViewEndpoint, ct).WithBody(new Dictionary<string, Object>
       {

@@ -75,12 +75,12 @@ namespace SoldeTia.Bff.Client.Common
             // server.
             if (offset.HasValue)
             {
-                operation.WithQuery(OffsetQueryParamName, (int)offset);
+                operation.WithQuery(OffsetQueryParamName, offset.Value);
             }
 
             if (limit.HasValue)
             {
-                operation.WithQuery(LimitQueryParamName, (int)limit);
+                operation.WithQuery(LimitQueryParamName, limit.Value);
             }
 
             return await client.ExecuteAsync<List<WorkoutContractData>>(operation).ConfigureAwait(false);
@@ -106,12 +106,12 @@ namespace SoldeTia.Bff.Client.Common
 
             if (offset.HasValue)
             {
-                operation.WithQuery(OffsetQueryParamName, (int)offset);
+                operation.WithQuery(OffsetQueryParamName, offset.Value);
             }
 
             if (limit.HasValue)
             {
-                operation.WithQuery(LimitQueryParamName, (int)limit);
+                operation.WithQuery(LimitQueryParamName, limit.Value);
             }
 
             if (!string.IsNullOrEmpty(sort))
@@ -231,12 +231,12 @@ namespace SoldeTia.Bff.Client.Common
             // Same paging rule as the trending list: omitted values are not sent.
             if (offset != null)
             {
-                operation.WithQuery(OffsetQueryParamName, (int)offset);
+                operation.WithQuery(OffsetQueryParamName, offset.Value);
             }
 
             if (limit != null)
             {
-                operation.WithQuery(LimitQueryParamName, (int)limit);
+                operation.WithQuery(LimitQueryParamName, limit.Value);
             }
 
             return await client.ExecuteAsync<List<WorkoutContractData>>(operation).ConfigureAwait(false);
