@@ -59,8 +59,7 @@ namespace SoldeTia.Bff.Client.Common
                 op.WithQuery(LimitQueryParamName, limit.Value);
             }
 
-            var response = await client.ExecuteAsync<List<EventContractData>>(op);
-            return response;
+            return await client.ExecuteAsync<List<EventContractData>>(op);
         }
 
         public async Task<EventDetailContractData> GetEventAsync(string eventSessionId, bool force = false, CancellationToken ct = default)
@@ -86,8 +85,7 @@ namespace SoldeTia.Bff.Client.Common
         {
             var op = client.CreateGetOperation(options.BffUrlHost, string.Format(EventStartList, eventSessionId), ct);
 
-            var response = await client.ExecuteAsync<List<EventRiderData>>(op);
-            return response;
+            return await client.ExecuteAsync<List<EventRiderData>>(op);
         }
 
         public async Task<EventDetailContractData> RegisterToEventAsync(
@@ -125,8 +123,7 @@ namespace SoldeTia.Bff.Client.Common
         {
             var op = client.CreateGetOperation(options.BffUrlHost, string.Format(EventInvitation, invitationId), ct);
 
-            var response = await client.ExecuteAsync<EventInvitationDetailContractData>(op);
-            return response;
+            return await client.ExecuteAsync<EventInvitationDetailContractData>(op);
         }
 
         public async Task<List<EventInvitationContractData>> GetEventInvitationsAsync(
@@ -146,8 +143,7 @@ namespace SoldeTia.Bff.Client.Common
                 op.WithQuery(LimitQueryParamName, limit.Value);
             }
 
-            var response = await client.ExecuteAsync<List<EventInvitationContractData>>(op);
-            return response;
+            return await client.ExecuteAsync<List<EventInvitationContractData>>(op);
         }
 
         public async Task<bool> RejectEventInvitationAsync(string invitationId, CancellationToken ct = default)
@@ -165,8 +161,7 @@ namespace SoldeTia.Bff.Client.Common
         {
             var op = client.CreateGetOperation(options.BffUrlHost, EventInvitationsCount, ct);
 
-            var response = await client.ExecuteAsync<int>(op);
-            return response;
+            return await client.ExecuteAsync<int>(op);
         }
     }
 }

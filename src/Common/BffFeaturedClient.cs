@@ -28,16 +28,14 @@ namespace SoldeTia.Bff.Client.Common
 
             // ConfigureAwait(false) avoids resuming on the caller's synchronization context.
             // Unlike the events client, this file uses it throughout.
-            var response = await client.ExecuteAsync<List<FeaturedTilesContractData>>(request).ConfigureAwait(false);
-            return response;
+            return await client.ExecuteAsync<List<FeaturedTilesContractData>>(request).ConfigureAwait(false);
         }
 
         public async Task<List<FeaturedTilesContractData>> GetWorkoutsFeaturedSwimlaneAsync(CancellationToken ct = default)
         {
             var request = client.CreateGetOperation(options.BffUrlHost, Workouts, ct);
 
-            var response = await client.ExecuteAsync<List<FeaturedTilesContractData>>(request).ConfigureAwait(false);
-            return response;
+            return await client.ExecuteAsync<List<FeaturedTilesContractData>>(request).ConfigureAwait(false);
         }
     }
 }

@@ -46,23 +46,20 @@ namespace SoldeTia.Bff.Client.Common
                 op.WithQuery(LimitQueryParamName, limit.Value);
             }
 
-            var response = await client.ExecuteAsync<List<FriendContractData>>(op).ConfigureAwait(false);
-            return response;
+            return await client.ExecuteAsync<List<FriendContractData>>(op).ConfigureAwait(false);
         }
 
         public async Task<FriendContractData> GetFriendAsync(string friendUid, CancellationToken ct = default)
         {
             var op = client.CreateGetOperation(options.BffUrlHost, string.Format(FriendsDetail, friendUid), ct);
-            var response = await client.ExecuteAsync<FriendContractData>(op).ConfigureAwait(false);
-            return response;
+            return await client.ExecuteAsync<FriendContractData>(op).ConfigureAwait(false);
         }
 
         public async Task<FriendsCountsContractData> GetFriendsCountAsync(CancellationToken ct = default)
         {
             var op = client.CreateGetOperation(options.BffUrlHost, FriendsCount, ct);
 
-            var response = await client.ExecuteAsync<FriendsCountsContractData>(op).ConfigureAwait(false);
-            return response;
+            return await client.ExecuteAsync<FriendsCountsContractData>(op).ConfigureAwait(false);
         }
 
         public async Task<UserInteractionRequestContractData> SendFriendRequestAsync(string toFirebaseUid, CancellationToken ct = default)
@@ -74,8 +71,7 @@ namespace SoldeTia.Bff.Client.Common
                 .CreatePostOperation(options.BffUrlHost, FriendRequest, ct)
                 .WithBody(model);
 
-            var response = await client.ExecuteAsync<UserInteractionRequestContractData>(op).ConfigureAwait(false);
-            return response;
+            return await client.ExecuteAsync<UserInteractionRequestContractData>(op).ConfigureAwait(false);
         }
 
         public async Task<FriendContractData> AcceptFriendRequestAsync(string requestId, CancellationToken ct = default)
@@ -83,8 +79,7 @@ namespace SoldeTia.Bff.Client.Common
             // Accepting is a POST with no body, because the request id is in the path. It returns
             // the new friend.
             var op = client.CreatePostOperation(options.BffUrlHost, string.Format(AcceptFriendRequest, requestId), ct);
-            var response = await client.ExecuteAsync<FriendContractData>(op).ConfigureAwait(false);
-            return response;
+            return await client.ExecuteAsync<FriendContractData>(op).ConfigureAwait(false);
         }
 
         public async Task RejectFriendRequestAsync(string requestId, CancellationToken ct = default)

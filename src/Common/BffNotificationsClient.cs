@@ -49,8 +49,7 @@ namespace SoldeTia.Bff.Client.Common
                 op.WithQuery(SessionStartQueryParamName, sessionStart.Value, "yyyy-MM-ddTHH:mm:ssZ");
             }
 
-            var response = await client.ExecuteAsync<List<NotificationContractData>>(op);
-            return response;
+            return await client.ExecuteAsync<List<NotificationContractData>>(op);
         }
 
         public async Task<List<NotificationContractData>> GetNotificationsHistoryAsync(
@@ -69,8 +68,7 @@ namespace SoldeTia.Bff.Client.Common
                 .WithQuery(OffsetQueryParamName, offset)
                 .WithQuery(LimitQueryParamName, limit);
 
-            var response = await client.ExecuteAsync<List<NotificationContractData>>(op);
-            return response;
+            return await client.ExecuteAsync<List<NotificationContractData>>(op);
         }
 
         public async Task SetNotificationsAsSeenAsync(string[] notificationIds, CancellationToken ct = default)
