@@ -46,7 +46,7 @@ namespace SoldeTia.Bff.Client.Common
             {
                 // The format string ends in a literal Z; WithQuery converts the DateTime to UTC
                 // first, so a Local or Unspecified value is sent as its UTC time.
-                op.WithQuery(SessionStartQueryParamName, sessionStart.Value, "yyyy-MM-ddTHH:mm:ssZ");
+                op.WithQuery(SessionStartQueryParamName, sessionStart.Value, IBffOperation.UtcTimeIso8601Format);
             }
 
             return await client.ExecuteAsync<List<NotificationContractData>>(op);
@@ -64,7 +64,7 @@ namespace SoldeTia.Bff.Client.Common
             var op = client
                 .CreateGetOperation(options.BffUrlHost, NotificationsHistoryList, ct)
                 .WithQuery(SessionIdQueryParamName, sessionId)
-                .WithQuery(CreatedBeforeQueryParamName, createdBefore, "yyyy-MM-ddTHH:mm:ssZ")
+                .WithQuery(CreatedBeforeQueryParamName, createdBefore, IBffOperation.UtcTimeIso8601Format)
                 .WithQuery(OffsetQueryParamName, offset)
                 .WithQuery(LimitQueryParamName, limit);
 
