@@ -50,7 +50,7 @@ namespace SoldeTia.Bff.Client
         /// <summary>
         /// Returns a concrete List, unlike the IList results elsewhere in this contract.
         /// </summary>
-        Task<System.Collections.Generic.List<TagsContractData>> GetRouteTagsAsync(CancellationToken ct = default);
+        Task<List<TagsContractData>> GetRouteTagsAsync(CancellationToken ct = default);
 
         Task RateRouteAsync(string routeId, int rating, CancellationToken ct = default);
 
